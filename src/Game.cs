@@ -203,7 +203,7 @@ public class Game : MonoBehaviour
 	
 	public static void ResetPositions() {
 		foreach(GameObject npc in npcs) {
-			npc.transform.position = new Vector3(Random.Range(-20f, 20f), -19.5f, -50f);
+			npc.transform.position = new Vector3(Random.Range(-20f, 20f), -19.5f, npc.GetComponent<TeamMate>() ? 50f : -50f);
 		}
 			
 		ResetBall();
@@ -211,8 +211,9 @@ public class Game : MonoBehaviour
 		player.transform.position = new Vector3(0, -18, 5);
 		Quaternion q = player.transform.rotation;
 		q.x = 0;
-		q.y = 180;
+		q.y = 1;
 		q.z = 0;
+		q.w = 0;
 		player.transform.rotation = q;
 	}
 	
@@ -242,10 +243,9 @@ public class Game : MonoBehaviour
 			} else if(actor.GetType().Name == "TeamMate") {
 				TeamMate tm = npc.GetComponent<TeamMate>();
 				if(tm != null && tm != actor) teammates.Add(npc);
-				Player p = npc.GetComponent<Player>();
-				if(p != null && p != actor) teammates.Add(npc);
 			}	
 		}	
+		if(actor.GetType().Name == "TeamMate") teammates.Add(player);
 		return teammates;
 	}
 }

@@ -178,5 +178,10 @@ public class GameTests
 		Heard();
 		Run("wait 2.2");
 		Assert.Contains("plays footsteps", Heard());
+		// The blue team-mate runs ahead for home while the player carries.
+		Put(bots[1], 0, -10);
+		Put(ball, 0, 5);
+		Run("wait 0.04");
+		Assert.True(Steering(bots[1]).z < -0.9f);
 	}
 }
