@@ -82,7 +82,7 @@ public class Game : MonoBehaviour
 						
 			CharacterController characterController = (CharacterController)clone.AddComponent("CharacterController");
 			characterController.center = new Vector3(0, 0.8f, 0);
-			CharacterMotor characterMotor = (CharacterMotor)clone.AddComponent("CharacterMotor");
+			clone.AddComponent("CharacterMotor");
 			
 			if(i%2 == 0) {
 				Opposition opposition = (Opposition)clone.AddComponent("Opposition");
@@ -102,8 +102,8 @@ public class Game : MonoBehaviour
 			// npcs only holds earlier clones, so each pair of bots and each bot with the player is
 			// set to ignore collisions exactly once.
 			Physics.IgnoreCollision(clone.collider, player.collider);
-			foreach(GameObject npcz in npcs) {
-				Physics.IgnoreCollision(clone.collider, npcz.collider);
+			foreach(GameObject other in npcs) {
+				Physics.IgnoreCollision(clone.collider, other.collider);
 			}
 									
 			npcs.Add(clone);
